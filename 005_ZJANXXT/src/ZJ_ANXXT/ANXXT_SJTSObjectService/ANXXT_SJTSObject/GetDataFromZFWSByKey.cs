@@ -1,0 +1,148 @@
+using BRIRATEC;
+using NYZFModel;
+using System;
+using System.Linq;
+using System.IO;
+using System.Windows.Forms;
+using DCSoft.Writer.Controls;
+namespace ZJANXXTSObject
+{
+    public class GetDataFromZFWSByKey
+    {
+        public static string GetZFWS(string wsmc, string docid)
+        {
+            ZFWS obj = NHDBHelper.GetObjectByPropertyName<ZFWS>("WSMC", wsmc, "DocID", docid);
+            if (obj != null)
+            {
+                return obj.WSNR;
+            }
+            return "";
+        }
+        /// <summary>
+        /// 立案审批表案件地对象
+        /// </summary>
+        public static string GetDataByKey(string wsnr, string key)
+        {
+            string str = "门市部";
+            if (!string.IsNullOrEmpty(wsnr))
+            {
+                WriterControl w = new WriterControl();
+                w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
+                string strWs = w.Text;
+                if (strWs.Contains("基地"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "基地";
+                    }
+                    else
+                    {
+                        str = str + ",基地";
+                    }
+                }
+                if (strWs.Contains("经营部"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "经营部";
+                    }
+                    else
+                    {
+                        str = str + ",经营部";
+                    }
+                }
+                if (strWs.Contains("门市部"))
+                {
+                    if (str != "门市部")
+                    {
+                        str = str + ",门市部";
+                    }
+                }
+
+                if (strWs.Contains("门店"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "门店";
+                    }
+                    else
+                    {
+                        str = str + ",门店";
+                    }
+                }
+                if (strWs.Contains("仓库"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "仓库";
+                    }
+                    else
+                    {
+                        str = str + ",仓库";
+                    }
+                }
+                if (strWs.Contains("办公室"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "办公室";
+                    }
+                    else
+                    {
+                        str = str + ",办公室";
+                    }
+                }
+                if (strWs.Contains("生产车间"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "生产车间";
+                    }
+                    else
+                    {
+                        str = str + ",生产车间";
+                    }
+                }
+                if (strWs.Contains("成本仓库"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "成本仓库";
+                    }
+                    else
+                    {
+                        str = str + ",成本仓库";
+                    }
+                }
+                if (strWs.Contains("原料车间"))
+                {
+                    if (str == "门市部")
+                    {
+                        str = "原料车间";
+                    }
+                    else
+                    {
+                        str = str + ",原料车间";
+                    }
+                }
+                return str;
+            }
+            else
+            {
+                return "门市部";
+            }
+        }
+        public static string GetZFWSContent(string wsnr)
+        {
+            string temStr = "";
+            if (!string.IsNullOrEmpty(wsnr))
+            {
+                WriterControl w = new WriterControl();
+                w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
+                temStr = w.Text;
+            }
+            return temStr;
+        }
+    }
+
+}

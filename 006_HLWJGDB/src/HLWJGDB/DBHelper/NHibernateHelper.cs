@@ -1,0 +1,67 @@
+using NHibernate;
+using NHibernate.Cfg;
+using System;
+using System.Configuration;
+using System.Collections.Generic;
+
+namespace HLWJGCloudDB
+{
+    public class NHibernateHelper
+    {
+        /// <summary>
+        /// Nhibernate判断Session是否存在的标识
+        /// </summary>
+        const string CurrentSessionKey = "nhibernate.current_session";
+
+        /// <summary>
+        /// 该类的成员
+        /// </summary>
+        static readonly ISessionFactory sessionFactory;
+
+        /// <summary>
+        /// 静态构造函数
+        /// </summary>
+        static NHibernateHelper()
+        {
+            try
+            {
+                var dbpara = ConfigurationManager.AppSettings["DbConn"];
+                var proper = new Dictionary<string, string>();
+
+                proper.Add("connection.driver_class", "NHibernate.Driver.NpgsqlDriver");
+                proper.Add("dialect", "NHibernate.Dialect.PostgreSQL82Dialect");
+                proper.Add("connection.connection_string", dbpara);
+
+                Configuration configuration = new Configuration();
+                configuration.Properties = proper;
+                configuration.AddAssembly("NYZFModel").AddAssembly("HLWJGModel");
+                sessionFactory = configuration.BuildSessionFactory();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        /// <summary>
+        /// 获取当前Session
+        /// </summary>
+        /// <returns></returns>
+        public static ISession GetCurrentSession()
+        {
+            // 通过OpenSession()创建一个新的Session
+            ISession currentSession = sessionFactory.OpenSession();
+
+            return currentSession;
+        }
+
+        /// <summary>
+        /// 关闭Session
+        /// </summary>
+        public static void CloseSession()
+        {
+            //如果当前存在sessionFactory
+            if (sessionFactory != null)
+                sessionFactory.Close();
+        }
+    }
+}
