@@ -12,6 +12,7 @@ using System.Data.SqlServerCe;
 using System.Drawing;
 using System.IO;
 using System.Drawing.Imaging;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace BRIRATEC
 {
@@ -44,7 +45,7 @@ namespace BRIRATEC
                 {
                     Properties = properties
                 };
-                configuration.AddAssembly("TORROVIKModel");
+                configuration.AddAssembly("NYZFModel");
                 //创建会话工厂对象
                 sessionFactory = configuration.BuildSessionFactory();
             }
@@ -500,9 +501,11 @@ namespace BRIRATEC
             try
             {
                 T t = default(T);
-                ICriteria criteria = sessionFactory.GetCurrentSession().CreateCriteria(typeof(T));
+                ISession iSession = sessionFactory.OpenSession();
+                ICriteria criteria = iSession.CreateCriteria(typeof(T));
                 criteria.Add(Expression.Eq(propertyName, value));
                 IList<T> result = criteria.List<T>();
+                iSession.Close();
                 if (result == null || result.Count == 0)
                 {
                     t = default(T);

@@ -1,7 +1,7 @@
 using HLWJGCloudDB;
 using HLWJGModel;
 using HLWJGModel.ViewModel;
-using Open_Newtonsoft_Json;
+using Newtonsoft.Json;
 using System;
 using System.Linq;
 using System.Web;

@@ -1,4 +1,3 @@
-using MySql.Data.MySqlClient;
 using Npgsql;
 using System;
 using System.Configuration;
@@ -39,15 +38,15 @@ namespace HLWJGCloudDB
         {
             DataTable dt = new DataTable();
 
-            MySqlConnection mySqlConnection = new MySqlConnection(connectionString);
+            NpgsqlConnection npgsqlConnection = new NpgsqlConnection(connectionString);
 
-            MySqlCommand mySqlCommand = mySqlConnection.CreateCommand();
+            NpgsqlCommand npgsqlCommand = npgsqlConnection.CreateCommand();
 
-            mySqlCommand.CommandText = sql;
+            npgsqlCommand.CommandText = sql;
 
-            MySqlDataAdapter mySqlDataAdapter = new MySqlDataAdapter(mySqlCommand);
+            NpgsqlDataAdapter npgsqlDataAdapter = new NpgsqlDataAdapter(npgsqlCommand);
 
-            mySqlDataAdapter.Fill(dt);
+            npgsqlDataAdapter.Fill(dt);
 
             return dt;
         }

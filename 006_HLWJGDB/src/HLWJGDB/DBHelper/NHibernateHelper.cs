@@ -3,6 +3,7 @@ using NHibernate.Cfg;
 using System;
 using System.Configuration;
 using System.Collections.Generic;
+using Configuration = NHibernate.Cfg.Configuration;
 
 namespace HLWJGCloudDB
 {

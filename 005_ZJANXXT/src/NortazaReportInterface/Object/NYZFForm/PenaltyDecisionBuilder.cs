@@ -5,11 +5,10 @@ using NYZFModel;
 using BRIRATEC;
 using System.Data;
 using System.Data.OleDb;
-using NYZFDB;
+using DataAccess;
 using DCSoft.Writer;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ZJNYZFDB;
 
 namespace ZJANXXTSObject
 {

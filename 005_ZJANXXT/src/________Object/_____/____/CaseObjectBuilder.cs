@@ -2,14 +2,9 @@ using System;
 using System.Linq;
 using System.Data;
 using NYZFModel;
-using NYZFDB;
+using DataAccess;
 using BRIRATEC;
-using NYZFFactory;
 using ZJSJTSModel;
-using ZJNYZFDB;
-using ZJNYZFFactory;
-using ZJNYZFModel;
-using WindowApplication8;
 using System.Windows.Forms;
 
 namespace ZJANXXTSObject

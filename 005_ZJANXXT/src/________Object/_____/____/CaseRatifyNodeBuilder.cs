@@ -1,13 +1,7 @@
 using System;
 using NYZFModel;
-using NYZFDB;
 using BRIRATEC;
-using NYZFFactory;
 using ZJSJTSModel;
-using ZJNYZFDB;
-using ZJNYZFFactory;
-using ZJNYZFModel;
-using WindowApplication8;
 using System.Windows.Forms;
 
 namespace ZJANXXTSObject

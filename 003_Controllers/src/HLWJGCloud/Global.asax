@@ -1,0 +1,1 @@
+<%@ Application Inherits="HLWJGCloud.MvcApplication" Language="C#" %>
