@@ -37,7 +37,9 @@ dotnet build HLWJG.slnx -nologo -v q
 
 case "${1:-test}" in
   test)
-    dotnet test tests/Tests.csproj --no-build -nologo
+    dotnet test tests/Tests.csproj --no-build -nologo | tee "$state/test.log"
+    # 汇总行：N passed, N failed, N skipped
+    sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+), Skipped: +([0-9]+).*/\2 passed, \1 failed, \3 skipped/p' "$state/test.log"
     ;;
   web)
     pkill -f ZJGateway.exe || true
