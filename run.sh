@@ -44,7 +44,7 @@ case "${1:-test}" in
   web)
     pkill -f ZJGateway.exe || true
     pkill -f fastcgi-mono-server4 || true
-    [ -f "$state/nginx.pid" ] && kill "$(cat "$state/nginx.pid")" 2>/dev/null || true
+    pkill -f "nginx -c .*/.run/nginx.conf" && sleep 1 || true
     (mono stubs/ZJGateway/bin/Debug/net48/ZJGateway.exe 8091 hlwjg-app hlwjg-secret >"$state/gateway.log" 2>&1 &)
     (fastcgi-mono-server4 /applications=/:"$root/003_Controllers/src/HLWJGCloud/" /socket=tcp:127.0.0.1:9000 >"$state/fastcgi.log" 2>&1 &)
     sed -e "s#@STATE@#$state#g" -e "s#@WEBROOT@#$root/003_Controllers/src/HLWJGCloud#g" config/nginx.conf > "$state/nginx.conf"

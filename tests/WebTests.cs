@@ -97,7 +97,7 @@ namespace Tests
             Assert.Equal("200", Result(new TSController().UploadCase(null, Form("baseInfo", "{\"ajbh\":\"" + tag + "\"}"))).code);
             string credit = Result(new TSController().GetCredit(null, Form("baseInfo", tag))).msg;
             Assert.Contains(tag, credit);
-            Assert.Equal("00", JsonConvert.DeserializeObject<BaseModel>(credit.Replace("\"datas\":[", "\"list\":[")).code);
+            Assert.Equal("00", (string)Newtonsoft.Json.Linq.JObject.Parse(credit)["code"]);
         }
 
         [Fact]
