@@ -42,11 +42,14 @@ case "${1:-test}" in
     sed -nE 's/.*Failed: +([0-9]+), Passed: +([0-9]+), Skipped: +([0-9]+).*/\2 passed, \1 failed, \3 skipped/p' "$state/test.log"
     ;;
   web)
-    pkill -f ZJGateway.exe || true
-    pkill -f fastcgi-mono-server4 || true
-    pkill -f "nginx -c .*/.run/nginx.conf" && sleep 1 || true
-    (mono stubs/ZJGateway/bin/Debug/net48/ZJGateway.exe 8091 hlwjg-app hlwjg-secret >"$state/gateway.log" 2>&1 &)
-    (fastcgi-mono-server4 /applications=/:"$root/003_Controllers/src/HLWJGCloud/" /socket=tcp:127.0.0.1:9000 >"$state/fastcgi.log" 2>&1 &)
+    # 只结束上一次 web 记下进程号的进程（nginx 自己写 nginx.pid），等它们退出
+    for name in gateway fastcgi nginx; do
+      pid=$(cat "$state/$name.pid" 2>/dev/null) || continue
+      kill "$pid" 2>/dev/null || continue
+      for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
+    done
+    (mono stubs/ZJGateway/bin/Debug/net48/ZJGateway.exe 8091 hlwjg-app hlwjg-secret >"$state/gateway.log" 2>&1 & echo $! >"$state/gateway.pid")
+    (fastcgi-mono-server4 /applications=/:"$root/003_Controllers/src/HLWJGCloud/" /socket=tcp:127.0.0.1:9000 >"$state/fastcgi.log" 2>&1 & echo $! >"$state/fastcgi.pid")
     sed -e "s#@STATE@#$state#g" -e "s#@WEBROOT@#$root/003_Controllers/src/HLWJGCloud#g" config/nginx.conf > "$state/nginx.conf"
     nginx -c "$state/nginx.conf"
     echo "网站地址：http://127.0.0.1:8080/"
