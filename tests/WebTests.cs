@@ -94,9 +94,9 @@ namespace Tests
         [Fact]
         public void UploadedCasesAnswerTheCreditQuery()
         {
-            Assert.Equal("200", Result(new TSController().UploadCase(null, Form("baseInfo", "{\"ajbh\":\"" + tag + "\"}"))).code);
-            string credit = Result(new TSController().GetCredit(null, Form("baseInfo", tag))).msg;
-            Assert.Contains(tag, credit);
+            Assert.Equal("200", Result(new TSController().UploadCase(null, Form("baseInfo", "{\"ajbh\":\"" + tag + "+1&2\"}"))).code);
+            string credit = Result(new TSController().GetCredit(null, Form("baseInfo", tag + "+1&2"))).msg;
+            Assert.Contains(tag + "+1&2", credit);
             Assert.Equal("00", (string)Newtonsoft.Json.Linq.JObject.Parse(credit)["code"]);
         }
 
@@ -122,6 +122,7 @@ namespace Tests
 
             JG_JGXW_PUNISH_ACTION latest = JsonConvert.DeserializeObject<JG_JGXW_PUNISH_ACTION>(Result(new TSController().HuBeiPunishEdit(tag, Form("token", "test-token"))).data);
             Assert.Equal(new[] { "U", "U", tag }, new[] { latest.CD_OPERATION, latest.DATA_UP_STATUS, latest.DATA_UP_UUID });
+            Assert.Matches(@"^\d{4}-\d{1,2}-\d{1,2}$", latest.CD_TIME);
             Assert.Null(JsonConvert.DeserializeObject<JG_JGXW_PUNISH_ACTION>(Result(new TSController().HuBeiPunishEdit("none", Form("token", "test-token"))).data).CD_ID);
         }
 

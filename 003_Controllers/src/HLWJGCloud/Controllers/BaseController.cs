@@ -96,14 +96,22 @@ namespace HLWJGCloud.Controllers
         }
 
         /// <summary>
+        /// 同一时刻只让一个请求写日志文件
+        /// </summary>
+        private static readonly object LogLock = new object();
+
+        /// <summary>
         /// 日志写入网站目录下的 Log 文件夹
         /// </summary>
         private static void Write(string kind, string msg)
         {
             string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
             Directory.CreateDirectory(dir);
-            System.IO.File.AppendAllText(Path.Combine(dir, kind + DateTime.Now.ToString("yyyyMMdd") + ".txt"),
-                DateTime.Now + " " + msg + Environment.NewLine);
+            lock (LogLock)
+            {
+                System.IO.File.AppendAllText(Path.Combine(dir, kind + DateTime.Now.ToString("yyyyMMdd") + ".txt"),
+                    DateTime.Now + " " + msg + Environment.NewLine);
+            }
         }
 
         /// <summary>

@@ -154,7 +154,7 @@ namespace HLWJGCloud.Controllers
                     string parameInfo = $"requestTime={time}";
                     parameInfo += $"&sign={sign}";
                     parameInfo += $"&appKey={appKey}";
-                    parameInfo += $"&condition={str}";
+                    parameInfo += $"&condition={Uri.EscapeDataString(str ?? "")}";
                     string url = "https://interface.zjzwfw.gov.cn/gateway/api/001003002/dataSharing/cGt284g4hG3CRfd3.htm";
                     string res = PostData(url, parameInfo);
                     jresult.code = "200";
@@ -194,7 +194,7 @@ namespace HLWJGCloud.Controllers
                     string parameInfo = $"requestTime={time}";
                     parameInfo += $"&sign={sign}";
                     parameInfo += $"&appKey={appKey}";
-                    parameInfo += $"&datas={str}";
+                    parameInfo += $"&datas={Uri.EscapeDataString(str ?? "")}";
                     string url = "https://interface.zjzwfw.gov.cn/gateway/api/001003002/dataSharing/4n6U35NU18fg49a5.htm";
                     string res = PostData(url, parameInfo);
                     jresult.code = "200";
@@ -237,9 +237,9 @@ namespace HLWJGCloud.Controllers
 
                 var model = JsonConvert.DeserializeObject<QGHLWJGModel.JG_JGXW_PUNISH_ACTION>(str);
                 var list = BaseSV.GetAllByProperty<QGHLWJGModel.JG_JGXW_PUNISH_ACTION>("RECORD_UNIQUE_IDENTITY", model.RECORD_UNIQUE_IDENTITY);
-                model.CD_BATCH = System.DateTime.Now.ToShortDateString().Replace("-","")+"00001";
+                model.CD_BATCH = System.DateTime.Now.ToString("yyyyMMdd")+"00001";
                 model.CD_ID = System.Guid.NewGuid().ToString().Replace("-", "");
-                model.CD_TIME = System.DateTime.Now.ToLongDateString().Replace("年","-").Replace("月","-").Replace("日","");
+                model.CD_TIME = System.DateTime.Now.ToString("yyyy-M-d");
                 if (list == null || list.Count == 0)
                 {
                     if (model.CD_OPERATION == "删除")
