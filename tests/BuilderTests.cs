@@ -66,6 +66,7 @@ namespace Tests
             Assert.Equal(new[] { "", "", "1", "测试案件", "某某农资经营部" + jycx.WFXW + "案", "在基地经营劣种子", "基地", "05" },
                 new[] { simple.POWERID, simple.code, simple.PUBLICSTYLE, simple.NOPUBLICINFO, simple.CASENAME, simple.CASECONTENT, simple.CASEOCCURADDR, simple.CASEHAPPENSOURCE });
             Assert.Null(simple.CASE_TYPE);
+            Assert.Equal("", CaseObjectBuilder.GetObject(General(""), Unit, "A1", null, 3).POWERID);
 
             FDSCASE mapped = CaseMapper.GetObject(jycx, "A3", Unit);
             Assert.Equal(new object[] { "1", "在基地经营劣种子", 2000.0, SysPublic.CaseDeptName }, new object[] { mapped.TYPE, mapped.CASECONTENT, mapped.CASEMONEY, mapped.CASEDEPTNAME });
@@ -87,10 +88,11 @@ namespace Tests
             YBCXJBXX ybcx = General();
             JYCXJBXX jycx = Simple();
             FDSNODECASE accepted = AcceptanceNodeMapper.GetObject(ybcx, "A1", Unit, 3);
-            Assert.Equal(new object[] { "浙农业0000001,浙农业0000003", new DateTime(2024, 2, 28), "某农（农药）罚决字〔2024〕第12号" }, new object[] { accepted.HANDLEPERSONIDS, accepted.CACETIME, accepted.WRITNUMBER });
+            Assert.Equal(new object[] { "浙农业0000001,浙农业0000002", new DateTime(2024, 2, 28), "某农（农药）罚决字〔2024〕第12号" }, new object[] { accepted.HANDLEPERSONIDS, accepted.CACETIME, accepted.WRITNUMBER });
             FDSNODECASE simpleAccepted = AcceptanceNodeMapper.GetObject(new JYCXJBXX { ZFRYZH1 = "a", ZFRYZH2 = "b", CreatedDate = Created }, "A2", Unit, 3);
             Assert.Equal(new object[] { ",", "a,b", Created }, new object[] { simpleAccepted.HANDLEPERSONS, simpleAccepted.HANDLEPERSONIDS, simpleAccepted.CACETIME });
             Assert.Equal("浙农业0000005,浙农业0000006", AcceptanceNodeMapper.GetObject(jycx, "A2", Unit, 3).HANDLEPERSONIDS);
+            Assert.Equal("浙农业0000001,浙农业0000002", AcceptanceNodeMapper.GetObject(new JYCXJBXX { ZFRY = "赵一、钱二", CreatedDate = Created }, "A2", Unit, 3).HANDLEPERSONIDS);
 
             Assert.Equal("当事人经营假农药。", EvidenceNodeMapper.GetObject(ybcx, null, "A1", Unit, Person, null, true, 3).FACT);
             Assert.Equal("在基地经营劣种子", EvidenceNodeMapper.GetObject(null, jycx, "A2", Unit, Person, "K", false, 3).FACT);
@@ -102,7 +104,7 @@ namespace Tests
             Assert.Equal(new object[] { new DateTime(2024, 4, 2), " ", "K" }, new object[] { simpleInform.APPRIZETIME, simpleInform.PARTYNAME, simpleInform.SOURCEKEY });
 
             FDSNODECASERATIFYINFO ratify = CaseRatifyNodeBuilder.GetObject(ybcx, null, "A1", Unit, Person, null, true, 3);
-            Assert.Equal(new[] { "经营假农药案案", "赵一、钱二", "同意" }, new[] { ratify.CASENAME, ratify.RATIFYPERSON, ratify.RATIFYOPINION });
+            Assert.Equal(new[] { "经营假农药案", "赵一、钱二", "同意" }, new[] { ratify.CASENAME, ratify.RATIFYPERSON, ratify.RATIFYOPINION });
             Assert.Equal(jycx.WFXW + "案", CaseRatifyNodeBuilder.GetObject(null, jycx, "A2", Unit, Person, null, false, 3).CASENAME);
 
             ZFWS decision = new ZFWS { CreatedDate = new DateTime(2024, 3, 20) };
@@ -137,6 +139,7 @@ namespace Tests
             Assert.Equal("《农药管理条例》第二十八条第一款", decide(General(wfxwCode: tag + "2")).LAWBASIS);
             Assert.Equal("", decide(General(wfxwCode: tag + "3")).LAWBASIS);
             Assert.Equal("《兽药管理条例》第六十二条", decide(General(wfxwCode: "none", ay: "未按照国家有关兽药安全使用规定使用兽药案")).LAWBASIS);
+            Assert.Equal("《肥料登记管理办法》第二十七条第一项", decide(General(wfxwCode: "none", ay: "销售未取得登记证的肥料产品案")).LAWBASIS);
             FDSNODEPUNISHDECIDE noStandard = PenaltyDecisionBuilder.GetObject(ws, ybcx, "A1", Unit, Person, new FDSCASE(), null, null, 3);
             Assert.Equal(new[] { "", "" }, new[] { noStandard.DISCRETIONID, noStandard.DISCRETIONSN });
             Assert.Null(PenaltyDecisionBuilder.GetObject(null, ybcx, "A1", Unit, Person, new FDSCASE(), null, null, 3));
@@ -166,14 +169,17 @@ namespace Tests
             Assert.Equal(new[] { "2", "53", "9133", "某公司", "李四", "K" }, new[] { company.USERTYPE, company.USERCARDTYPE, company.USERCODE, company.USERNAME, company.DUTYPEOPLEPERSON, company.SOURCEKEY });
 
             FDSPARTY simple = SimplePartyMapper.GetObject(null, "A2", Unit, Person);
-            Assert.Equal(new[] { "1", "身份证", "某某农资经营部（张三）" }, new[] { simple.USERTYPE, simple.USERCARDTYPE, simple.USERNAME });
+            Assert.Equal(new[] { "1", "31", "某某农资经营部（张三）" }, new[] { simple.USERTYPE, simple.USERCARDTYPE, simple.USERNAME });
+            FDSPARTY simpleCompany = SimplePartyMapper.GetObject(null, "A2", Unit, new CheckObject { QYMDMC = "某公司", DXLB = "单位", YYZZH = "9133" });
+            Assert.Equal(new[] { "2", "53", "9133" }, new[] { simpleCompany.USERTYPE, simpleCompany.USERCARDTYPE, simpleCompany.USERCODE });
             FDSPARTY nobody = SimplePartyMapper.GetObject(null, "A2", Unit, null);
             Assert.Equal(new[] { "2", " ", " " }, new[] { nobody.USERTYPE, nobody.USERNAME, nobody.USERCODE });
 
-            Assert.Equal(new[] { " ", "某某农资经营部（李四）", "某某农资经营部（王五）", "某某农资经营部（张三）", "某某店", "某某农资经营部（张三）", "某某农资经营部" },
+            Assert.Equal(new[] { " ", "", "某某农资经营部（李四）", "某某农资经营部（王五）", "某某农资经营部（张三）", "某某店", "某某农资经营部（张三）", "某某农资经营部" },
                 new[]
                 {
                     null,
+                    new CheckObject { DXLB = "个人", FRFZR = "张三" },
                     new CheckObject { QYMDMC = "某某农资经营部", DXLB = "个人", JYZ = "李四" },
                     new CheckObject { QYMDMC = "某某农资经营部", DXLB = "个人", FRFZR = "王五" },
                     new CheckObject { QYMDMC = "某某农资经营部", DXLB = "个人", FRFZR = "张三", JYZ = "李四" },

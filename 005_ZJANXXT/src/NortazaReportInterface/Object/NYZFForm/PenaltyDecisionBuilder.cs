@@ -38,7 +38,7 @@ namespace ZJANXXTSObject
             {
                 temp.SOURCEKEY = String.IsNullOrEmpty(id) ? Guid.NewGuid().ToString() : id;
                 temp.CASEID = ajbh;
-                temp.XZCFWS_NAME = ybcxjbxx.AY + "案";
+                temp.XZCFWS_NAME = (ybcxjbxx.AY + "").TrimEnd('案') + "案";
                 temp.NODENAME = "决定";
                 temp.WRITNUMBER = ybcxjbxx.XZQHJC + ybcxjbxx.CFJGJC + "（" + ybcxjbxx.ZFLB + "）罚决字〔" + ybcxjbxx.NF + "〕第" + ybcxjbxx.XH + "号";
                 temp.OPRATIONTIME = ws.CreatedDate;
@@ -52,12 +52,12 @@ namespace ZJANXXTSObject
                 if (wfqk == null)
                 {
                     if (ybcxjbxx.AY == "涉嫌销售的肥料产品含量与登记批准的内容不符案" || ybcxjbxx.AY == "涉嫌销售的肥料产品有效成分或含量与登记批准的内容不符案" ||
-                   ybcxjbxx.AY == "涉嫌销售含量与登记批准内容不符的肥料案" || ybcxjbxx.AY == "销售有效成分、含量与登记批准的内容不符的肥料产品" || ybcxjbxx.AY == "涉嫌销售未取得登记证的肥料产品案" ||
+                   ybcxjbxx.AY == "涉嫌销售含量与登记批准内容不符的肥料案" || ybcxjbxx.AY == "销售有效成分、含量与登记批准的内容不符的肥料产品" ||
                    ybcxjbxx.AY == "销售有效成分含量与登记批准的内容不符的肥料产品" || ybcxjbxx.AY == "涉嫌经营有限成分含量与登记批准不符的肥料案" || ybcxjbxx.AY == "经营含量与登记批准的内容不符的肥料案" || ybcxjbxx.AY == "销售含量与登记批准的内容不符的肥料产品案" ||
                    ybcxjbxx.AY == "违法销售有效成分含量与登记批准内容不符的肥料案" || ybcxjbxx.AY == "涉嫌销售的肥料产品有效成份或含量与登记批准的内容不符案" || ybcxjbxx.AY == "涉嫌销售有效成分含量与登记批准的内容不符的肥料产品案  " ||
-                   ybcxjbxx.AY == "涉嫌销售有效成分含量与登记批准的内容不符的肥料产品" || ybcxjbxx.AY == "销售有效成分含量与登记批准不符的肥料案" || ybcxjbxx.AY == "销售有效成分含量与登记批准的内容不符的肥料案" || ybcxjbxx.AY == "销售未取得登记证的肥料产品案" || ybcxjbxx.AY == "销售含量与登记批准内容不符的肥料产品案")
+                   ybcxjbxx.AY == "涉嫌销售有效成分含量与登记批准的内容不符的肥料产品" || ybcxjbxx.AY == "销售有效成分含量与登记批准不符的肥料案" || ybcxjbxx.AY == "销售有效成分含量与登记批准的内容不符的肥料案" || ybcxjbxx.AY == "销售含量与登记批准内容不符的肥料产品案")
                         temp.LAWBASIS = "《肥料登记管理办法》第二十七条第三项";
-                    else if (ybcxjbxx.AY == "销售无登记证的植物生长促进剂" || ybcxjbxx.AY == "涉嫌销售未取得肥料登记证的肥料产品" || ybcxjbxx.AY == "经营应当登记而未登记的肥料案" || ybcxjbxx.AY == "销售未取得登记证的肥料产品案||" || ybcxjbxx.AY == "销售未取得登记证的肥料产品、经营擅自修改标签内容的农药产品案" || ybcxjbxx.AY == "涉嫌销售未取得肥料登记证的肥料产品案" || ybcxjbxx.AY == "经营未取得登记证的肥料案" || ybcxjbxx.AY == "涉嫌销售未取得登记证肥料产品案")
+                    else if (ybcxjbxx.AY == "销售无登记证的植物生长促进剂" || ybcxjbxx.AY == "涉嫌销售未取得肥料登记证的肥料产品" || ybcxjbxx.AY == "经营应当登记而未登记的肥料案" || ybcxjbxx.AY == "销售未取得登记证的肥料产品案" || ybcxjbxx.AY == "涉嫌销售未取得登记证的肥料产品案" || ybcxjbxx.AY == "销售未取得登记证的肥料产品、经营擅自修改标签内容的农药产品案" || ybcxjbxx.AY == "涉嫌销售未取得肥料登记证的肥料产品案" || ybcxjbxx.AY == "经营未取得登记证的肥料案" || ybcxjbxx.AY == "涉嫌销售未取得登记证肥料产品案")
                         temp.LAWBASIS = "《肥料登记管理办法》第二十七条第一项";
                     else if (ybcxjbxx.AY == "涉嫌销售包装上擅自修改标签内容的肥料产品案" || ybcxjbxx.AY == "涉嫌经营擅自修改标签内容的肥料产品案" || ybcxjbxx.AY == "销售擅自修改标签内容的肥料产品案" || ybcxjbxx.AY == "销售擅自修改标签内容肥料产品案" || ybcxjbxx.AY == "销售标签残缺不清的肥料案" || ybcxjbxx.AY == "涉嫌经营擅自修改标签内容的肥料案")
                         temp.LAWBASIS = "《肥料登记管理办法》第二十八条第三项";
@@ -513,7 +513,7 @@ namespace ZJANXXTSObject
                 }
                 Int32 indexxjdbh = 0;
                 Int32 indexxjdbh2 = 0;
-                if (indexczgjd == -1 || indexczgjd2 == -1)
+                if (indexxjy == -1 || indexxjy2 == -1)
                 {
                     indexxjdbh = xzcfjabg.IndexOf("综合本案证据") == -1 ? xzcfjabg.IndexOf("综合本案证据") : xzcfjabg.IndexOf("综合本案证据");
                     indexxjdbh2 = xzcfjabg.IndexOf("当事人必须在收到");
@@ -525,7 +525,7 @@ namespace ZJANXXTSObject
 
                 Int32 indexyzzj = 0;
                 Int32 indexyzzj2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexxjdbh == -1 || indexxjdbh2 == -1)
                 {
                     indexyzzj = xzcfjabg.IndexOf("依照") == -1 ? xzcfjabg.IndexOf("依照") : xzcfjabg.IndexOf("依照");
                     indexyzzj2 = xzcfjabg.IndexOf("当事人在收到");
@@ -536,7 +536,7 @@ namespace ZJANXXTSObject
                 }
                 Int32 indexbjgijd = 0;
                 Int32 indexbjgijd2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexyzzj == -1 || indexyzzj2 == -1)
                 {
                     indexbjgijd = xzcfjabg.IndexOf("本机关认定") == -1 ? xzcfjabg.IndexOf("本机关认定") : xzcfjabg.IndexOf("本机关认定");
                     indexbjgijd2 = xzcfjabg.IndexOf("当事人必须在收到");
@@ -549,7 +549,7 @@ namespace ZJANXXTSObject
 
                 Int32 indexjcza = 0;
                 Int32 indexjcza2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexbjgijd == -1 || indexbjgijd2 == -1)
                 {
                     indexjcza = xzcfjabg.IndexOf("经调查证实") == -1 ?
                     xzcfjabg.IndexOf("经调查证实") : xzcfjabg.IndexOf("经调查证实");
@@ -561,7 +561,7 @@ namespace ZJANXXTSObject
                 }
                 Int32 indexyju = 0;
                 Int32 indexyju2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexjcza == -1 || indexjcza2 == -1)
                 {
                     indexyju = xzcfjabg.IndexOf("依据《农药管理条例》") == -1 ? xzcfjabg.IndexOf("依据《农药管理条例》") : xzcfjabg.IndexOf("依据《农药管理条例》");
                     indexyju2 = xzcfjabg.IndexOf("被处罚人必须在收到本处罚决定书");
@@ -572,7 +572,7 @@ namespace ZJANXXTSObject
                 }
                 Int32 indexyjsf = 0;
                 Int32 indexyjsf2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexyju == -1 || indexyju2 == -1)
                 {
                     indexyjsf = xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》") == -1 ? xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》") : xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》");
                     indexyjsf2 = xzcfjabg.IndexOf("当事人必须在收到本处罚决定书");
@@ -583,7 +583,7 @@ namespace ZJANXXTSObject
                 }
                 Int32 indexsbdgjd = 0;
                 Int32 indexsbdgjd2 = 0;
-                if (indexczgjd == -1 || indexyzzj == -1)
+                if (indexyjsf == -1 || indexyjsf2 == -1)
                 {
                     indexsbdgjd = xzcfjabg.IndexOf("申辩意见");
                     indexsbdgjd2 = xzcfjabg.IndexOf("当事人必须在收到本处罚决定书");

@@ -12,7 +12,7 @@ namespace ZJANXXTSObject
         {
             ZJSJTSModel.FDSNODECASE obj = new ZJSJTSModel.FDSNODECASE();
             obj.CASEID = ajbh;
-            obj.CASENAME = CheckIsEmpty(ybcxjbxx.AY) + "案";
+            obj.CASENAME = CheckIsEmpty(ybcxjbxx.AY).TrimEnd('案') + "案";
             obj.NODENAME = "立案";
             obj.WRITNUMBER = ybcxjbxx.XZQHJC + ybcxjbxx.CFJGJC + "（" + ybcxjbxx.ZFLB + "）罚决字〔" + ybcxjbxx.NF + "〕第" + ybcxjbxx.XH + "号";
             obj.HANDLEOPINION = "建议立案调查";
@@ -34,7 +34,7 @@ namespace ZJANXXTSObject
             if (obj.HANDLEPERSONS == "李四、孙三") { obj.HANDLEPERSONIDS = "浙农业0000004,浙农业0000003"; }
             if (obj.HANDLEPERSONS == "李四、赵一") { obj.HANDLEPERSONIDS = "浙农业0000004,浙农业0000001"; }
             if (obj.HANDLEPERSONS == "赵一、陈五") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000002"; }
-            if (obj.HANDLEPERSONS == "赵一、钱二") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000003"; }
+            if (obj.HANDLEPERSONS == "赵一、钱二") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000002"; }
             if (obj.HANDLEPERSONS == "赵一、孙三") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000003"; }
             if (obj.HANDLEPERSONS == "吴六、郑七") { obj.HANDLEPERSONIDS = "浙农业0000005,浙农业0000006"; }
             #endregion
@@ -91,7 +91,7 @@ namespace ZJANXXTSObject
             if (obj.HANDLEPERSONS == "李四、孙三") { obj.HANDLEPERSONIDS = "浙农业0000004,浙农业0000003"; }
             if (obj.HANDLEPERSONS == "李四、赵一") { obj.HANDLEPERSONIDS = "浙农业0000004,浙农业0000001"; }
             if (obj.HANDLEPERSONS == "赵一、陈五") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000002"; }
-            if (obj.HANDLEPERSONS == "赵一、钱二") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000003"; }
+            if (obj.HANDLEPERSONS == "赵一、钱二") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000002"; }
             if (obj.HANDLEPERSONS == "赵一、孙三") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000003"; }
             if (obj.HANDLEPERSONS == "吴六、郑七") { obj.HANDLEPERSONIDS = "浙农业0000005,浙农业0000006"; }
             #endregion

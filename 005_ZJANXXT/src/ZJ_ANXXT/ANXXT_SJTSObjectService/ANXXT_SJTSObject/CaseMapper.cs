@@ -58,10 +58,12 @@ namespace ZJANXXTSObject
             string obj = " ";
             if (!string.IsNullOrEmpty(val))
             {
-                WriterControl w = new WriterControl();
-                w.LoadDocument(new MemoryStream(Convert.FromBase64String(val)), "xml");
-                string strWs = w.Text;
-                obj = strWs;
+                using (WriterControl w = new WriterControl())
+                {
+                    w.LoadDocument(new MemoryStream(Convert.FromBase64String(val)), "xml");
+                    string strWs = w.Text;
+                    obj = strWs;
+                }
             }
             return obj;
         }

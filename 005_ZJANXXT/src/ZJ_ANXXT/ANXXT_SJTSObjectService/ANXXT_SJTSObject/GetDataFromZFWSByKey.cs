@@ -23,15 +23,18 @@ namespace ZJANXXTSObject
         /// </summary>
         public static string GetDataByKey(string wsnr, string key)
         {
-            string str = "门市部";
+            string str = "";
             if (!string.IsNullOrEmpty(wsnr))
             {
-                WriterControl w = new WriterControl();
-                w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
-                string strWs = w.Text;
+                string strWs;
+                using (WriterControl w = new WriterControl())
+                {
+                    w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
+                    strWs = w.Text;
+                }
                 if (strWs.Contains("基地"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "基地";
                     }
@@ -42,7 +45,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("经营部"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "经营部";
                     }
@@ -53,7 +56,11 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("门市部"))
                 {
-                    if (str != "门市部")
+                    if (str == "")
+                    {
+                        str = "门市部";
+                    }
+                    else
                     {
                         str = str + ",门市部";
                     }
@@ -61,7 +68,7 @@ namespace ZJANXXTSObject
 
                 if (strWs.Contains("门店"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "门店";
                     }
@@ -72,7 +79,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("仓库"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "仓库";
                     }
@@ -83,7 +90,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("办公室"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "办公室";
                     }
@@ -94,7 +101,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("生产车间"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "生产车间";
                     }
@@ -105,7 +112,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("成本仓库"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "成本仓库";
                     }
@@ -116,7 +123,7 @@ namespace ZJANXXTSObject
                 }
                 if (strWs.Contains("原料车间"))
                 {
-                    if (str == "门市部")
+                    if (str == "")
                     {
                         str = "原料车间";
                     }
@@ -125,7 +132,7 @@ namespace ZJANXXTSObject
                         str = str + ",原料车间";
                     }
                 }
-                return str;
+                return str == "" ? "门市部" : str;
             }
             else
             {
@@ -137,9 +144,11 @@ namespace ZJANXXTSObject
             string temStr = "";
             if (!string.IsNullOrEmpty(wsnr))
             {
-                WriterControl w = new WriterControl();
-                w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
-                temStr = w.Text;
+                using (WriterControl w = new WriterControl())
+                {
+                    w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
+                    temStr = w.Text;
+                }
             }
             return temStr;
         }

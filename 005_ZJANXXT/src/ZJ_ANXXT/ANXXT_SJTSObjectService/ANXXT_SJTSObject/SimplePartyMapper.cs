@@ -31,11 +31,11 @@ namespace ZJANXXTSObject
             if (dsr != null)
             {
                 obj.USERNAME = SysPublic.getDSRNAME(dsr);
-                obj.USERCODE = CheckIsEmpty(dsr.SFZ);
+                obj.USERCODE = CheckIsEmpty(dsr.DXLB == "个人" ? dsr.SFZ : dsr.YYZZH);
                 obj.DUTYPEOPLEPERSON = CheckIsEmpty(string.IsNullOrEmpty(dsr.FRFZR) ? dsr.JYZ : dsr.FRFZR);
                 obj.USERPHONE = CheckIsEmpty(dsr.DH);
                 obj.USERADDRESS = CheckIsEmpty(dsr.DZ);
-                obj.USERCARDTYPE = "身份证";
+                obj.USERCARDTYPE = dsr.DXLB == "个人" ? "31" : "53";
                 obj.USERSEX = CheckIsEmpty(dsr.XB);
             }
             else 

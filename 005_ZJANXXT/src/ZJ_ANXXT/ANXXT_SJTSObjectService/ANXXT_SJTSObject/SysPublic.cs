@@ -45,21 +45,21 @@ namespace ZJANXXTSObject
                 val = CheckIsEmpty(dsr.QYMDMC);
                 if (dsr.DXLB == "个人" && !string.IsNullOrEmpty(dsr.FRFZR) && !string.IsNullOrEmpty(dsr.JYZ))
                 {
-                    if (dsr.QYMDMC.Trim().Length > 4 && (!dsr.QYMDMC.Contains("（" + dsr.FRFZR) && !dsr.QYMDMC.Contains("(" + dsr.FRFZR) && !dsr.QYMDMC.Contains("（" + dsr.JYZ) && !dsr.QYMDMC.Contains("(" + dsr.JYZ)))
+                    if (val.Trim().Length > 4 && (!val.Contains("（" + dsr.FRFZR) && !val.Contains("(" + dsr.FRFZR) && !val.Contains("（" + dsr.JYZ) && !val.Contains("(" + dsr.JYZ)))
                     {
                         val += "（" + dsr.FRFZR + "）";
                     }
                 }
                 else if (dsr.DXLB == "个人" && string.IsNullOrEmpty(dsr.FRFZR) && !string.IsNullOrEmpty(dsr.JYZ))
                 {
-                    if (dsr.QYMDMC.Trim().Length > 4 && (!dsr.QYMDMC.Contains("（" + dsr.JYZ) && !dsr.QYMDMC.Contains("(" + dsr.JYZ)))
+                    if (val.Trim().Length > 4 && (!val.Contains("（" + dsr.JYZ) && !val.Contains("(" + dsr.JYZ)))
                     {
                         val += "（" + dsr.JYZ + "）";
                     }
                 }
                 else if (dsr.DXLB == "个人" && string.IsNullOrEmpty(dsr.JYZ) && !string.IsNullOrEmpty(dsr.FRFZR))
                 {
-                    if (dsr.QYMDMC.Trim().Length > 4 && (!dsr.QYMDMC.Contains("（" + dsr.FRFZR) && !dsr.QYMDMC.Contains("(" + dsr.FRFZR)))
+                    if (val.Trim().Length > 4 && (!val.Contains("（" + dsr.FRFZR) && !val.Contains("(" + dsr.FRFZR)))
                     {
                         val += "（" + dsr.FRFZR + "）";
                     }

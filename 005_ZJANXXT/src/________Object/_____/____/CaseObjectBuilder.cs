@@ -66,7 +66,7 @@ namespace ZJANXXTSObject
             fds.HANDLEPEOPLENAMES = CheckIsEmpty(ybcxjbxx.ZFRY); 
             fds.HANDLEPEOPLEUNIDS = CheckIsEmpty(ybcxjbxx.ZFRYZH1 + "," + ybcxjbxx.ZFRYZH2);
             fds.CASEREGTIME =ybcxjbxx.CreatedDate;
-            dt=ZJDBHelper.GetDataTable(String.Format("select * from fds_power where\"YSCONTENT\"like '%{0}%'",ybcxjbxx.WFXW.Substring(2,ybcxjbxx.WFXW.Length-3).Replace("'", "''")));
+            dt=(ybcxjbxx.WFXW ?? "").Length > 3 ? ZJDBHelper.GetDataTable(String.Format("select * from fds_power where\"YSCONTENT\"like '%{0}%'",ybcxjbxx.WFXW.Substring(2,ybcxjbxx.WFXW.Length-3).Replace("'", "''"))) : null;
             if (dt != null && dt.Rows.Count > 0)
             {
                 foreach (DataRow drr in dt.Rows)
@@ -135,7 +135,7 @@ namespace ZJANXXTSObject
             {
                 fds.CASENAME = jycxjbxx.ZFLB + "案";
             }
-            if (!String.IsNullOrEmpty(jycxjbxx.WFXW))
+            if (!String.IsNullOrEmpty(jycxjbxx.WFSS))
             {
                 fds.CASECONTENT = CheckIsEmpty(GetDataFromZFWSByKey.GetZFWSContent(jycxjbxx.WFSS));
             }

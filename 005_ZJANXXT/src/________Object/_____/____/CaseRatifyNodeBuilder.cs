@@ -31,7 +31,7 @@ namespace ZJANXXTSObject
             fds.NODENAME = "审核";
             if (isybcx)
             {
-                fds.CASENAME = CheckIsEmpty(ybcxjbxx.AY) + "案";
+                fds.CASENAME = CheckIsEmpty(ybcxjbxx.AY).TrimEnd('案') + "案";
                 fds.RATIFYPERSON = CheckIsEmpty(ybcxjbxx.ZFRY);
                 fds.RATIFYTIME = ybcxjbxx.CreatedDate;
                 fds.OPRATIONTIME = ybcxjbxx.CreatedDate;
