@@ -37,6 +37,7 @@ namespace Tests
             Assert.Equal("云端" + tag, BaseSV.FindById<YBCXJBXX>(kept.ID).CD_ID);
             YBCXJBXX named = (YBCXJBXX)BaseSV.SaveOrUpdate("NYZFModel.YBCXJBXX", new YBCXJBXX { AY = tag, CreatedDate = DateTime.Today });
             Assert.Equal(tag, BaseSV.FindById<YBCXJBXX>(named.ID).AY);
+            Assert.Null(BaseSV.FindById<YBCXJBXX>("none" + tag));
         }
 
         [Fact]
@@ -103,7 +104,7 @@ namespace Tests
             Assert.Equal(0L, svc.ExecuteScalar($"select count(*) from ybcxjbxx where ay = '{tag}'"));
 
             svc.ExecuteNonQuery($"insert into ybcxjbxx (id, ay, xh) values ('{tag}5', '{tag}', '5')");
-            Assert.Equal("5", svc.ExecuteSelect($"select xh from ybcxjbxx\r\n where ay = '{tag}'").Rows[0][0]);
+            Assert.Equal("5", svc.ExecuteSelect($"select xh\r\nfrom ybcxjbxx\r\n where ay = '{tag}'").Rows[0][0]);
         }
 
         [Fact]

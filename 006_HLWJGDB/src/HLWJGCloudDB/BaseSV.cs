@@ -196,7 +196,7 @@ namespace HLWJGCloudDB
         {
             T model = default(T);
             ISession session = NHibernateHelper.GetCurrentSession();
-            model = session.Load<T>(Id);
+            model = session.Get<T>(Id);
             session.Close();
             return model;
         }

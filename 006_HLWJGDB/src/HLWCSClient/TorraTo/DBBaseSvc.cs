@@ -97,7 +97,7 @@ namespace HLWJGCloudDB {
             try {
                 T t = default(T);
                 ISession session = NHibernateHelper.GetCurrentSession();
-                t = session.Load<T>(Id);
+                t = session.Get<T>(Id);
                 return t;
             } catch (Exception err) {
                 throw err;
@@ -562,7 +562,7 @@ namespace HLWJGCloudDB {
             NpgsqlDataAdapter adapter = null;
             DataTable dt = null;
             try {
-                sqlString = sqlString.Replace("\r\n", "");
+                sqlString = sqlString.Replace("\r\n", " ");
                 cn = NHibernateHelper.GetCurrentSession().Connection as NpgsqlConnection;
                 cmd = cn.CreateCommand();
                 cmd.CommandType = System.Data.CommandType.Text;
@@ -616,16 +616,19 @@ namespace HLWJGCloudDB {
         public int GetResultsCount(string typeName, string whereSql) {
 
             ISession session = NHibernateHelper.GetCurrentSession();
-            string hql = string.Empty;
-            if (!string.IsNullOrEmpty(whereSql)) {
-                hql = string.Format("select count(*)  from {0} where {1}", typeName, whereSql);
-            } else {
-                hql = string.Format("select count(*)  from {0}", typeName);
+            try {
+                string hql = string.Empty;
+                if (!string.IsNullOrEmpty(whereSql)) {
+                    hql = string.Format("select count(*)  from {0} where {1}", typeName, whereSql);
+                } else {
+                    hql = string.Format("select count(*)  from {0}", typeName);
+                }
+                IQuery queryObj = session.CreateQuery(hql);
+                IList list = queryObj.List();
+                return int.Parse(list[0].ToString());
+            } finally {
+                NHibernateHelper.CloseSession();
             }
-            IQuery queryObj = session.CreateQuery(hql);
-            IList list = queryObj.List();
-            NHibernateHelper.CloseSession();
-            return int.Parse(list[0].ToString());
         }
 
         private static string EscapeHql(string text) {

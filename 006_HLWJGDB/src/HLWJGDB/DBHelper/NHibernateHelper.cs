@@ -20,6 +20,12 @@ namespace HLWJGCloudDB
         static readonly ISessionFactory sessionFactory;
 
         /// <summary>
+        /// 当前线程最近打开的Session
+        /// </summary>
+        [ThreadStatic]
+        static ISession currentSession;
+
+        /// <summary>
         /// 静态构造函数
         /// </summary>
         static NHibernateHelper()
@@ -40,6 +46,7 @@ namespace HLWJGCloudDB
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -50,7 +57,7 @@ namespace HLWJGCloudDB
         public static ISession GetCurrentSession()
         {
             // 通过OpenSession()创建一个新的Session
-            ISession currentSession = sessionFactory.OpenSession();
+            currentSession = sessionFactory.OpenSession();
 
             return currentSession;
         }
@@ -60,9 +67,9 @@ namespace HLWJGCloudDB
         /// </summary>
         public static void CloseSession()
         {
-            //如果当前存在sessionFactory
-            if (sessionFactory != null)
-                sessionFactory.Close();
+            //如果当前存在打开的Session
+            if (currentSession != null && currentSession.IsOpen)
+                currentSession.Close();
         }
     }
 }
