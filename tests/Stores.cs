@@ -14,8 +14,9 @@ namespace Tests
     /// </summary>
     public static class Stores
     {
-        public const string Postgres = "Server=127.0.0.1;Port=5432;Database=hlwjg;User Id=hlwjg;Password=hlwjg;";
-        public const string Exchange = "Server=127.0.0.1;Port=3306;Database=zjsjts;Uid=hlwjg;Pwd=hlwjg;CharSet=utf8mb4;SslMode=None;";
+        /// <summary>连接池只有一个连接：哪次调用不还连接，下一次调用就取不到连接而失败</summary>
+        public const string Postgres = "Server=127.0.0.1;Port=5432;Database=hlwjg;User Id=hlwjg;Password=hlwjg;Maximum Pool Size=1;Timeout=5;";
+        public const string Exchange = "Server=127.0.0.1;Port=3306;Database=zjsjts;Uid=hlwjg;Pwd=hlwjg;CharSet=utf8mb4;SslMode=None;Maximum Pool Size=1;Connection Timeout=5;";
         public static readonly string Root = FindRoot();
         public static readonly string LocalStore = Path.Combine(Path.GetTempPath(), "hlwjg-test-" + Guid.NewGuid().ToString("N") + ".sdf");
 

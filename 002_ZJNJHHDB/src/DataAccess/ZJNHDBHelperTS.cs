@@ -40,7 +40,7 @@ namespace DataAccess
         {
             try
             {
-                ISession session = ZJNHDBHelperTS.sessionFactory.OpenSession();
+                using (ISession session = ZJNHDBHelperTS.sessionFactory.OpenSession())
                 using (ITransaction transaction = session.BeginTransaction())
                 {
                     try
@@ -70,7 +70,7 @@ namespace DataAccess
         {
             try
             {
-                ISession session = ZJNHDBHelperTS.sessionFactory.OpenSession();
+                using (ISession session = ZJNHDBHelperTS.sessionFactory.OpenSession())
 
                 using (ITransaction transaction = session.BeginTransaction())
                 {

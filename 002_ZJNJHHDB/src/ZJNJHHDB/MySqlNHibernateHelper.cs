@@ -40,8 +40,11 @@ namespace DataAccess
         //执行sql语句查询方法
         public static List<object> ExecuteSqlQuery(string sql)
         {
-            dynamic result = MySqlNHibernateHelper.sessionFactory.OpenSession().CreateSQLQuery(sql).List();
-            return result;
+            using (ISession session = MySqlNHibernateHelper.sessionFactory.OpenSession())
+            {
+                dynamic result = session.CreateSQLQuery(sql).List();
+                return result;
+            }
         }
 
 
@@ -49,7 +52,7 @@ namespace DataAccess
         {
             try
             {
-                ISession session = MySqlNHibernateHelper.sessionFactory.OpenSession();
+                using (ISession session = MySqlNHibernateHelper.sessionFactory.OpenSession())
                 using (ITransaction transaction = session.BeginTransaction())
                 {
                     try
@@ -85,13 +88,15 @@ namespace DataAccess
             try
             {
                 System.Data.DataTable dt = new System.Data.DataTable();
-                MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(connectionString);
-                MySql.Data.MySqlClient.MySqlCommand comm = conn.CreateCommand();
-                conn.Open();
-                comm.CommandText = sql;
-                MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySql.Data.MySqlClient.MySqlDataAdapter(comm);
-                adapter.Fill(dt);
-                conn.Close();
+                using (MySql.Data.MySqlClient.MySqlConnection conn = new MySql.Data.MySqlClient.MySqlConnection(connectionString))
+                {
+                    MySql.Data.MySqlClient.MySqlCommand comm = conn.CreateCommand();
+                    conn.Open();
+                    comm.CommandText = sql;
+                    MySql.Data.MySqlClient.MySqlDataAdapter adapter = new MySql.Data.MySqlClient.MySqlDataAdapter(comm);
+                    adapter.Fill(dt);
+                    conn.Close();
+                }
                 return dt;
 
             }
@@ -105,7 +110,7 @@ namespace DataAccess
         {
             try
             {
-                ISession session = MySqlNHibernateHelper.sessionFactory.OpenSession();
+                using (ISession session = MySqlNHibernateHelper.sessionFactory.OpenSession())
 
                 using (ITransaction transaction = session.BeginTransaction())
                 {

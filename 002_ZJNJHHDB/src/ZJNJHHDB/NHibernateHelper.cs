@@ -32,7 +32,7 @@ namespace DataAccess
             }
             catch (Exception)
             {
-                
+                throw;
             }
         }
 

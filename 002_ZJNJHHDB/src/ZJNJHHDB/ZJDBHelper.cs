@@ -22,13 +22,15 @@ namespace DataAccess
             try
             {
                 DataTable dt = new DataTable();
-                NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection);
-                NpgsqlCommand comm = conn.CreateCommand();
-                conn.Open();
-                comm.CommandText = sql;
-                NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(comm);
-                adapter.Fill(dt);
-                conn.Close();
+                using (NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection))
+                {
+                    NpgsqlCommand comm = conn.CreateCommand();
+                    conn.Open();
+                    comm.CommandText = sql;
+                    NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(comm);
+                    adapter.Fill(dt);
+                    conn.Close();
+                }
                 return dt;
 
             }
@@ -48,16 +50,18 @@ namespace DataAccess
         {
             //判断是否插入成功
             Boolean flag = false;
-            NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection);
-            conn.Open();
-            NpgsqlCommand comm = conn.CreateCommand();
-            comm.CommandText = sql;
-
-            if (comm.ExecuteNonQuery() > 0)
+            using (NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection))
             {
-                flag = true;
+                conn.Open();
+                NpgsqlCommand comm = conn.CreateCommand();
+                comm.CommandText = sql;
+
+                if (comm.ExecuteNonQuery() > 0)
+                {
+                    flag = true;
+                }
+                conn.Close();
             }
-            conn.Close();
             return flag;
         }
 
@@ -66,15 +70,17 @@ namespace DataAccess
         {
             //判断是否查询到数据
             Boolean flag = false;
-            NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection);
-            conn.Open();
-            NpgsqlCommand comm = conn.CreateCommand();
-            comm.CommandText = sql;
-            if (Convert.ToInt32(comm.ExecuteScalar()) > 0)
+            using (NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection))
             {
-                flag = true;
+                conn.Open();
+                NpgsqlCommand comm = conn.CreateCommand();
+                comm.CommandText = sql;
+                if (Convert.ToInt32(comm.ExecuteScalar()) > 0)
+                {
+                    flag = true;
+                }
+                conn.Close();
             }
-            conn.Close();
             return flag;
         }
 
@@ -93,6 +99,8 @@ namespace DataAccess
                 ajbh = dr["ajbh"].ToString();
 
             }
+            dr.Close();
+            conn.Close();
             return ajbh;
 
         }
@@ -103,25 +111,27 @@ namespace DataAccess
             //1.首先我们先创建Session
             //2.判断创建的session是否为空
             //3.保存,要求我们能保存任何一个类型对象,那么就要通过object类型来进行数据的传输(是否使用泛型呢???? 采用object也能达到保存所有数据类型的目的,而且object也不需要指定类型,随便传值/?????
-            ISession session = NHibernateHelper.GetCurrentSession();
-            using (ITransaction transaction = session.BeginTransaction())
+            using (ISession session = NHibernateHelper.GetCurrentSession())
             {
-                try
+                using (ITransaction transaction = session.BeginTransaction())
                 {
-                    foreach(var obj in objs)
+                    try
                     {
-                        session.Save(obj);
-                    }
+                        foreach(var obj in objs)
+                        {
+                            session.Save(obj);
+                        }
 
-                    transaction.Commit();
+                        transaction.Commit();
+                    }
+                    catch (Exception e)
+                    {
+                        transaction.Rollback();
+                        throw e;
+                    }
                 }
-                catch (Exception e)
-                {
-                    transaction.Rollback();
-                    throw e;
-                }
+                session.Close();
             }
-            session.Close();
         }
     }
 }
