@@ -52,6 +52,7 @@ namespace BRIRATEC
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
+                throw;
             }
             
         }
@@ -68,7 +69,7 @@ namespace BRIRATEC
             using (ITransaction session = iSession.BeginTransaction())
             {
                 // ID可能为int类型或者guid类型
-                if (string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
+                if (obj.GetType().GetProperty("ID").PropertyType == typeof(string) && string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
                 {
                     //设置主键ID
                     obj.GetType().GetProperty("ID").SetValue(obj, System.Guid.NewGuid().ToString(), null);
@@ -93,7 +94,7 @@ namespace BRIRATEC
             using (ITransaction session = iSession.BeginTransaction())
             {
                 // ID可能为int类型或者guid类型
-                if (string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
+                if (obj.GetType().GetProperty("ID").PropertyType == typeof(string) && string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
                 {
                     //设置主键ID
                     obj.GetType().GetProperty("ID").SetValue(obj, System.Guid.NewGuid().ToString(), null);
@@ -582,16 +583,15 @@ namespace BRIRATEC
                 {
                     criteria.Add(Expression.Like(s.Key.ToString(), s.Value.ToString(), MatchMode.Anywhere));
                 }
+            }
 
-                if (isTZSB)
-                {
-                    criteria.Add(Expression.Eq("IsTZSB", 1));
-                }
-                else
-                {
-                    criteria.Add(Expression.Or(Expression.Eq("IsTZSB", 0), Expression.IsNull("IsTZSB")));
-                }
-                
+            if (isTZSB)
+            {
+                criteria.Add(Expression.Eq("IsTZSB", 1));
+            }
+            else
+            {
+                criteria.Add(Expression.Or(Expression.Eq("IsTZSB", 0), Expression.IsNull("IsTZSB")));
             }
             IList<T> result = criteria.List<T>();
             iSession.Close();
