@@ -56,6 +56,10 @@ namespace PushCase
                 };
             }
             JYCXJBXX jycx = NHDBHelper.FindById<JYCXJBXX>(ajbh);
+            if (jycx == null)
+            {
+                throw new ArgumentException("本地案件库中没有此案件：" + ajbh);
+            }
             FDSCASE simpleCase = CaseObjectBuilder.GetObject(jycx, dsr, dwxx, ajbh, jycx.ZFLB, version);
             FDSNODEPUNISHDECIDE simpleDecision = PenaltyDecisionBuilder.GetObject(jycx, ajbh, dwxx, dsr, simpleCase, null, null, version);
             return new object[]
