@@ -89,18 +89,20 @@ namespace DataAccess
         public static string Findajbh(string sql)
         {
             string ajbh = null;
-            NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection);
-            conn.Open();
-            NpgsqlCommand comm = conn.CreateCommand();
-            comm.CommandText = sql;
-            NpgsqlDataReader dr = comm.ExecuteReader();
-            while(dr.Read())
+            using (NpgsqlConnection conn = new NpgsqlConnection(postgresqlConnection))
             {
-                ajbh = dr["ajbh"].ToString();
+                conn.Open();
+                NpgsqlCommand comm = conn.CreateCommand();
+                comm.CommandText = sql;
+                NpgsqlDataReader dr = comm.ExecuteReader();
+                while(dr.Read())
+                {
+                    ajbh = dr["ajbh"].ToString();
 
+                }
+                dr.Close();
+                conn.Close();
             }
-            dr.Close();
-            conn.Close();
             return ajbh;
 
         }
