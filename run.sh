@@ -16,7 +16,8 @@ if ! dpkg -s $packages >/dev/null 2>&1; then
 fi
 
 # PostgreSQL：库 hlwjg，用户 hlwjg
-pg_ctlcluster 15 main status >/dev/null 2>&1 || pg_ctlcluster 15 main start
+# 上次被强行结束的服务器会留下锁文件，其进程号可能仍是僵尸进程
+pg_isready -q || { rm -f /var/run/postgresql/.s.PGSQL.5432.lock; pg_ctlcluster 15 main start; }
 pgsql() { su postgres -c "psql -qtAc \"$1\""; }
 [ "$(pgsql "select 1 from pg_roles where rolname='hlwjg'")" = 1 ] || pgsql "create user hlwjg password 'hlwjg'"
 [ "$(pgsql "select 1 from pg_database where datname='hlwjg'")" = 1 ] || pgsql "create database hlwjg owner hlwjg"
