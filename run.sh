@@ -50,8 +50,8 @@ case "${1:-test}" in
       for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
     done
     (mono stubs/ZJGateway/bin/Debug/net48/ZJGateway.exe 8091 hlwjg-app hlwjg-secret >"$state/gateway.log" 2>&1 & echo $! >"$state/gateway.pid")
-    (fastcgi-mono-server4 /applications=/:"$root/003_Controllers/src/HLWJGCloud/" /socket=tcp:127.0.0.1:9000 >"$state/fastcgi.log" 2>&1 & echo $! >"$state/fastcgi.pid")
-    sed -e "s#@STATE@#$state#g" -e "s#@WEBROOT@#$root/003_Controllers/src/HLWJGCloud#g" config/nginx.conf > "$state/nginx.conf"
+    (fastcgi-mono-server4 /applications=/:"$root/src/HLWJGCloud/" /socket=tcp:127.0.0.1:9000 >"$state/fastcgi.log" 2>&1 & echo $! >"$state/fastcgi.pid")
+    sed -e "s#@STATE@#$state#g" -e "s#@WEBROOT@#$root/src/HLWJGCloud#g" config/nginx.conf > "$state/nginx.conf"
     nginx -c "$state/nginx.conf"
     echo "网站地址：http://127.0.0.1:8080/"
     ;;
