@@ -2,11 +2,8 @@ namespace HLWJGCloudDB {
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using System.Linq;
     using NHibernate;
     using NHibernate.Criterion;
-    using NHibernate.Linq;
-    using System.Data.SqlClient;
     using System.Data;
     using Npgsql;
 

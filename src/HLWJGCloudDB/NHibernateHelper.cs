@@ -1,5 +1,4 @@
 using NHibernate;
-using NHibernate.Cfg;
 using System;
 using System.Configuration;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using NYZFModel;
 using System;
 using DCSoft.Writer.Controls;
-using System.Windows.Forms;
 using System.IO;
 namespace ZJANXXTSObject
 {

@@ -1,11 +1,8 @@
 using System;
-using System.Linq;
 using System.Data;
 using NYZFModel;
 using DataAccess;
-using BRIRATEC;
 using ZJSJTSModel;
-using System.Windows.Forms;
 
 namespace ZJANXXTSObject
 {

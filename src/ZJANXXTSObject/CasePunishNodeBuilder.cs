@@ -2,7 +2,6 @@ using System;
 using NYZFModel;
 using BRIRATEC;
 using ZJSJTSModel;
-using System.Windows.Forms;
 
 
 namespace ZJANXXTSObject

@@ -1,8 +1,6 @@
 using System;
 using NYZFModel;
-using BRIRATEC;
 using ZJSJTSModel;
-using System.Windows.Forms;
 
 namespace ZJANXXTSObject
 {

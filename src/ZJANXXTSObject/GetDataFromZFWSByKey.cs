@@ -1,9 +1,7 @@
 using BRIRATEC;
 using NYZFModel;
 using System;
-using System.Linq;
 using System.IO;
-using System.Windows.Forms;
 using DCSoft.Writer.Controls;
 namespace ZJANXXTSObject
 {

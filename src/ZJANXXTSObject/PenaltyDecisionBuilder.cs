@@ -1,14 +1,9 @@
 using System;
-using System.Linq;
 using ZJSJTSModel;
 using NYZFModel;
 using BRIRATEC;
 using System.Data;
-using System.Data.OleDb;
 using DataAccess;
-using DCSoft.Writer;
-using System.Runtime.InteropServices;
-using System.Windows.Forms;
 
 namespace ZJANXXTSObject
 {

@@ -1,6 +1,5 @@
 using NYZFModel;
 using System;
-using System.Linq;
 
 namespace ZJANXXTSObject
 {

@@ -1,7 +1,6 @@
 // 替身（stand-in）：SQL Server Compact 只有 Windows 版本，这里以同名程序集 System.Data.SqlServerCe
 // 提供本程序与 NHibernate 的 SqlServerCeDriver 用到的类，全部转交给 SQLite（Mono.Data.Sqlite）执行。
 // 连接字符串 "Data Source=文件.sdf" 即一个 SQLite 数据库文件。
-using System.Data;
 using System.Data.Common;
 using Mono.Data.Sqlite;
 

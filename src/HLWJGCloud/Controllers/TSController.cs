@@ -3,8 +3,6 @@ using HLWJGModel;
 using HLWJGModel.ViewModel;
 using Newtonsoft.Json;
 using System;
-using System.Linq;
-using System.Web;
 using System.Web.Mvc;
 
 namespace HLWJGCloud.Controllers
