@@ -195,7 +195,7 @@ namespace BRIRATEC
             }
             else
             {
-                obj = (T)result[0];
+                obj = result[0];
             }
             return obj;
         }
@@ -223,7 +223,7 @@ namespace BRIRATEC
             }
             else
             {
-                obj = (T)result[0];
+                obj = result[0];
             }
             return obj;
         }
@@ -510,7 +510,7 @@ namespace BRIRATEC
                 }
                 else
                 {
-                    t = (T)result[0];
+                    t = result[0];
                 }
                 return t;
 

@@ -6,9 +6,7 @@ namespace DataAccess
 {
     public class NHibernateHelper
     {
-        private const string CurrentSessionKey = "nhibernate.current_session";
         private static readonly ISessionFactory sessionFactory;
-        private static ISession currentSession;
 
         static NHibernateHelper()
         {

@@ -11,7 +11,6 @@ namespace DataAccess
         public static string postgresqlConnection;
         #endregion
 
-        private static ISessionFactory sessionFactory;
         /// <summary>
         /// sql语句查询返回datatable
         /// </summary>

@@ -135,7 +135,7 @@ namespace HLWJGCloudDB
                     try
                     {
                         //保存或者更新
-                        currentSession.SaveOrUpdate((dynamic)obj);
+                        currentSession.SaveOrUpdate(obj);
 
                         //事务提交
                         transaction.Commit();

@@ -9,11 +9,6 @@ namespace HLWJGCloudDB
     public class NHibernateHelper
     {
         /// <summary>
-        /// Nhibernate判断Session是否存在的标识
-        /// </summary>
-        const string CurrentSessionKey = "nhibernate.current_session";
-
-        /// <summary>
         /// 该类的成员
         /// </summary>
         static readonly ISessionFactory sessionFactory;

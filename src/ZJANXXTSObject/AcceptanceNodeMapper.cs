@@ -81,7 +81,7 @@ namespace ZJANXXTSObject
             {
                 obj.HANDLEPERSONS = ",";
             }
-            obj.HANDLEPERSONIDS = jycxjbxx.ZFRYZH1 + "," + jycxjbxx.ZFRYZH2; ;
+            obj.HANDLEPERSONIDS = jycxjbxx.ZFRYZH1 + "," + jycxjbxx.ZFRYZH2;
             #region 去除空格
             if (obj.HANDLEPERSONS == "赵一   钱二") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000002"; }
             if (obj.HANDLEPERSONS == "赵一    孙三") { obj.HANDLEPERSONIDS = "浙农业0000001,浙农业0000003"; }

@@ -60,8 +60,7 @@ namespace ZJANXXTSObject
                 using (WriterControl w = new WriterControl())
                 {
                     w.LoadDocument(new MemoryStream(Convert.FromBase64String(val)), "xml");
-                    string strWs = w.Text;
-                    obj = strWs;
+                    obj = w.Text;
                 }
             }
             return obj;

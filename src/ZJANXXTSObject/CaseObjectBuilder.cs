@@ -84,8 +84,6 @@ namespace ZJANXXTSObject
             fds.SYNC_STATUS = SysPublic.SyncState;
             fds.IS_LIANBAN = "否";
             fds.AREACODE = CheckIsEmpty(dwxx.Code.Substring(0, 6));
-            fds.CF_SJLY =dwxx.DWQC;
-            fds.CF_SJLYDM=dwxx.TYSHXYDM;
             fds.CF_SJLY = dwxx.DWQC;
             fds.CF_SJLYDM = dwxx.TYSHXYDM;
             return fds;
@@ -166,8 +164,6 @@ namespace ZJANXXTSObject
             fds.SYNC_STATUS = SysPublic.SyncState;
             fds.IS_LIANBAN = "否";
             fds.AREACODE = CheckIsEmpty(dwxx.Code.Substring(0,6));
-            fds.CF_SJLY =dwxx.DWQC;
-            fds.CF_SJLYDM=dwxx.TYSHXYDM;
             fds.CF_SJLY =dwxx.DWQC;
             fds.CF_SJLYDM=dwxx.TYSHXYDM;
             return fds;

@@ -510,7 +510,7 @@ namespace ZJANXXTSObject
                 Int32 indexxjdbh2 = 0;
                 if (indexxjy == -1 || indexxjy2 == -1)
                 {
-                    indexxjdbh = xzcfjabg.IndexOf("综合本案证据") == -1 ? xzcfjabg.IndexOf("综合本案证据") : xzcfjabg.IndexOf("综合本案证据");
+                    indexxjdbh = xzcfjabg.IndexOf("综合本案证据");
                     indexxjdbh2 = xzcfjabg.IndexOf("当事人必须在收到");
                     if (indexxjdbh != -1 && indexxjdbh2 != -1 && indexxjdbh2 - indexxjdbh - 4 > 1)
                     {
@@ -522,7 +522,7 @@ namespace ZJANXXTSObject
                 Int32 indexyzzj2 = 0;
                 if (indexxjdbh == -1 || indexxjdbh2 == -1)
                 {
-                    indexyzzj = xzcfjabg.IndexOf("依照") == -1 ? xzcfjabg.IndexOf("依照") : xzcfjabg.IndexOf("依照");
+                    indexyzzj = xzcfjabg.IndexOf("依照");
                     indexyzzj2 = xzcfjabg.IndexOf("当事人在收到");
                     if (indexyzzj != -1 && indexyzzj2 != -1 && indexyzzj2 - indexyzzj - 4 > 1)
                     {
@@ -533,7 +533,7 @@ namespace ZJANXXTSObject
                 Int32 indexbjgijd2 = 0;
                 if (indexyzzj == -1 || indexyzzj2 == -1)
                 {
-                    indexbjgijd = xzcfjabg.IndexOf("本机关认定") == -1 ? xzcfjabg.IndexOf("本机关认定") : xzcfjabg.IndexOf("本机关认定");
+                    indexbjgijd = xzcfjabg.IndexOf("本机关认定");
                     indexbjgijd2 = xzcfjabg.IndexOf("当事人必须在收到");
                     if (indexbjgijd != -1 && indexbjgijd2 != -1 && indexbjgijd2 - indexbjgijd > 1)
                     {
@@ -546,8 +546,7 @@ namespace ZJANXXTSObject
                 Int32 indexjcza2 = 0;
                 if (indexbjgijd == -1 || indexbjgijd2 == -1)
                 {
-                    indexjcza = xzcfjabg.IndexOf("经调查证实") == -1 ?
-                    xzcfjabg.IndexOf("经调查证实") : xzcfjabg.IndexOf("经调查证实");
+                    indexjcza = xzcfjabg.IndexOf("经调查证实");
                     indexjcza2 = xzcfjabg.IndexOf("当事人在收到本处罚决定书");
                     if (indexjcza != -1 && indexjcza2 != -1 && indexjcza2 - indexjcza > 1)
                     {
@@ -558,7 +557,7 @@ namespace ZJANXXTSObject
                 Int32 indexyju2 = 0;
                 if (indexjcza == -1 || indexjcza2 == -1)
                 {
-                    indexyju = xzcfjabg.IndexOf("依据《农药管理条例》") == -1 ? xzcfjabg.IndexOf("依据《农药管理条例》") : xzcfjabg.IndexOf("依据《农药管理条例》");
+                    indexyju = xzcfjabg.IndexOf("依据《农药管理条例》");
                     indexyju2 = xzcfjabg.IndexOf("被处罚人必须在收到本处罚决定书");
                     if (indexyju != -1 && indexyju2 != -1 && indexyju2 - indexyju > 1)
                     {
@@ -569,7 +568,7 @@ namespace ZJANXXTSObject
                 Int32 indexyjsf2 = 0;
                 if (indexyju == -1 || indexyju2 == -1)
                 {
-                    indexyjsf = xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》") == -1 ? xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》") : xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》");
+                    indexyjsf = xzcfjabg.IndexOf("依据《饲料和饲料添加剂管理条例》");
                     indexyjsf2 = xzcfjabg.IndexOf("当事人必须在收到本处罚决定书");
                     if (indexyjsf != -1 && indexyjsf2 != -1 && indexyjsf2 - indexyjsf > 1)
                     {
