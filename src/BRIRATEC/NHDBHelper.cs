@@ -63,7 +63,7 @@ namespace BRIRATEC
         {
             //打开连接
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 // ID可能为int类型或者guid类型
                 if (obj.GetType().GetProperty("ID").PropertyType == typeof(string) && string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
@@ -72,7 +72,7 @@ namespace BRIRATEC
                     obj.GetType().GetProperty("ID").SetValue(obj, System.Guid.NewGuid().ToString(), null);
                 }
                 iSession.SaveOrUpdate(obj);
-                session.Commit();
+                transaction.Commit();
             }
             //关闭连接
             iSession.Close();
@@ -88,7 +88,7 @@ namespace BRIRATEC
         {
             //打开连接
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 // ID可能为int类型或者guid类型
                 if (obj.GetType().GetProperty("ID").PropertyType == typeof(string) && string.IsNullOrEmpty(obj.GetType().GetProperty("ID").GetValue(obj, null) as string))
@@ -97,7 +97,7 @@ namespace BRIRATEC
                     obj.GetType().GetProperty("ID").SetValue(obj, System.Guid.NewGuid().ToString(), null);
                 }
                 iSession.Save(obj);
-                session.Commit();
+                transaction.Commit();
             }
             //关闭连接
             iSession.Close();
@@ -631,10 +631,10 @@ namespace BRIRATEC
         public static T SaveOrUpdate<T>(T obj)
         {
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 iSession.SaveOrUpdate(obj);
-                session.Commit();
+                transaction.Commit();
             }
             iSession.Close();
             return obj;
@@ -649,10 +649,10 @@ namespace BRIRATEC
         public static T Save<T>(T obj)
         {
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 iSession.Save(obj);
-                session.Commit();
+                transaction.Commit();
             }
             iSession.Close();
             return obj;
@@ -666,14 +666,14 @@ namespace BRIRATEC
         public static void SaveOrUpdateObjs<T>(IList<T> objs)
         {
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 //没有考虑到主外键之间的关系
                 foreach (T o in objs)
                 {
                     iSession.SaveOrUpdate(o);
                 }
-                session.Commit();
+                transaction.Commit();
             }
             iSession.Close();
         }
@@ -690,10 +690,10 @@ namespace BRIRATEC
                 return;
             }
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 iSession.Delete(obj);
-                session.Commit();
+                transaction.Commit();
             }
             iSession.Close();
         }
@@ -706,10 +706,10 @@ namespace BRIRATEC
         public static void DeleteById<T>(string id)
         {
             ISession iSession = sessionFactory.OpenSession();
-            using (ITransaction session = iSession.BeginTransaction())
+            using (ITransaction transaction = iSession.BeginTransaction())
             {
                 iSession.Delete(iSession.Load<T>(id));
-                session.Commit();
+                transaction.Commit();
             }
             iSession.Close();
         }

@@ -115,7 +115,7 @@ namespace HLWJGCloudDB
         /// <returns>返回业务对象</returns>
         public static T GetObjectByPropertyName<T>(string propertyName, Object value)
         {
-            T list = default(T);
+            T model = default(T);
             ISession session = NHibernateHelper.GetCurrentSession();
             ICriteria criteria = session.CreateCriteria(typeof(T));
             criteria.Add(Restrictions.Eq(propertyName, value));
@@ -123,13 +123,13 @@ namespace HLWJGCloudDB
             session.Close();
             if (modelList == null || modelList.Count == 0)
             {
-                list = default(T);
+                model = default(T);
             }
             else
             {
-                list = modelList[0];
+                model = modelList[0];
             }
-            return list;
+            return model;
 
         }
         /// <summary>
@@ -141,7 +141,7 @@ namespace HLWJGCloudDB
         /// <returns>返回业务对象</returns>
         public static T GetObjectByPropertyName<T>(string propertyName, Object value, string propertyName1, Object value1)
         {
-            T list = default(T);
+            T model = default(T);
             ISession session = NHibernateHelper.GetCurrentSession();
             ICriteria criteria = session.CreateCriteria(typeof(T));
             criteria.Add(Restrictions.Eq(propertyName, value));
@@ -150,13 +150,13 @@ namespace HLWJGCloudDB
             session.Close();
             if (modelList == null || modelList.Count == 0)
             {
-                list = default(T);
+                model = default(T);
             }
             else
             {
-                list = modelList[0];
+                model = modelList[0];
             }
-            return list;
+            return model;
         }
         /// <summary>
         /// 通过业务对象属性取得对应对象的唯一数据
@@ -167,7 +167,7 @@ namespace HLWJGCloudDB
         /// <returns>返回业务对象</returns>
         public static T GetObjectByPropertyName<T>(string propertyName, Object value, string propertyName1, Object value1, string propertyName2, Object value2)
         {
-            T list = default(T);
+            T model = default(T);
             ISession session = NHibernateHelper.GetCurrentSession();
             ICriteria criteria = session.CreateCriteria(typeof(T));
             criteria.Add(Restrictions.Eq(propertyName, value));
@@ -177,13 +177,13 @@ namespace HLWJGCloudDB
             session.Close();
             if (modelList == null || modelList.Count == 0)
             {
-                list = default(T);
+                model = default(T);
             }
             else
             {
-                list = modelList[0];
+                model = modelList[0];
             }
-            return list;
+            return model;
         }
         /// <summary>
         /// 通过ID查找对象
