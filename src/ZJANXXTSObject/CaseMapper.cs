@@ -1,7 +1,5 @@
 using NYZFModel;
 using System;
-using DCSoft.Writer.Controls;
-using System.IO;
 namespace ZJANXXTSObject
 {
     /// <summary>
@@ -57,11 +55,7 @@ namespace ZJANXXTSObject
             string obj = " ";
             if (!string.IsNullOrEmpty(val))
             {
-                using (WriterControl w = new WriterControl())
-                {
-                    w.LoadDocument(new MemoryStream(Convert.FromBase64String(val)), "xml");
-                    obj = w.Text;
-                }
+                obj = GetDataFromZFWSByKey.GetZFWSContent(val);
             }
             return obj;
         }

@@ -24,12 +24,7 @@ namespace ZJANXXTSObject
             string str = "";
             if (!string.IsNullOrEmpty(wsnr))
             {
-                string strWs;
-                using (WriterControl w = new WriterControl())
-                {
-                    w.LoadDocument(new MemoryStream(Convert.FromBase64String(wsnr)), "xml");
-                    strWs = w.Text;
-                }
+                string strWs = GetZFWSContent(wsnr);
                 if (strWs.Contains("基地"))
                 {
                     if (str == "")
